@@ -11,6 +11,42 @@ using UnityEngine;
     public bool active = false;
 }
 
+public enum SlideState { Start, Update, Release }
+
+[System.Serializable] public class Slide : BaseInput
+{
+    public Vector2 curPos;
+    public Vector2 prevPos;
+    public Vector2 rootPos;
+    public Vector2 startPos;
+    public float lifetime;
+    public bool moved;
+    public bool flick;
+    public SlideState state;
+}
+
+[System.Serializable] public class Hold : BaseInput
+{
+    public Vector2 pos;
+    public float lifetime;
+    public bool hasMoved;
+    public bool firstHold;
+}
+
+[System.Serializable] public class Flick : BaseInput
+{
+    public Vector2 vector;
+    public Vector2 dir;
+    public Vector2 startPos;
+    public bool onRelease;
+}
+
+[System.Serializable] public class Tap : BaseInput
+{
+    public Vector2 pos;
+    public int count;
+}
+
 //u can make one per custom gesture.
 public sealed class VoInput : VoSingleton<VoInput>
 {
@@ -257,6 +293,7 @@ public sealed class VoInput : VoSingleton<VoInput>
 
         public void End(bool released)
         {
+            int releasedID = touchID; // The flick or tap of a release still names its finger.
             // When released, destroy it, else it stays alive.
             if (released)
             {
@@ -281,7 +318,7 @@ public sealed class VoInput : VoSingleton<VoInput>
 			    flick.dir = realDiff.normalized;
 			    flick.onRelease = released;
                 flick.startPos = startPos;
-                flick.touchID = touchID;
+                flick.touchID = releasedID;
 			    // Allows one flick per segment until the finger again moves 0.2 of the screen from
 			    // root.
 			    canFlick = false;
@@ -301,7 +338,7 @@ public sealed class VoInput : VoSingleton<VoInput>
 				if (diffStart < TAP_DIST)
 				{
 					Tap tap = VoInput.AddTouch(VoSingleton<VoInput>.I.taps) as Tap;
-					tap.touchID = touchID;
+					tap.touchID = releasedID;
 					tap.pos = saveCurPos;
 					if (elapsed < DOUBLE_TAP_TIME && diffBeforeStart < DOUBLE_TAP_DIST)
 					{
