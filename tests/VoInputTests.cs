@@ -82,13 +82,14 @@ public class VoInputTests : SceneTest
     [Fact]
     public void FastSwipeFlicksOnRelease()
     {
-        Frame(0.05f, Finger(0, TouchPhase.Began, 200, 960));
-        Frame(0.05f, Finger(0, TouchPhase.Moved, 500, 960));
+        Frame(0.05f, Finger(3, TouchPhase.Began, 200, 960));
+        Frame(0.05f, Finger(3, TouchPhase.Moved, 500, 960));
         Assert.Equal(0, VoInput.GetFlicks().Count());
-        Frame(0.05f, Finger(0, TouchPhase.Ended, 800, 960));
+        Frame(0.05f, Finger(3, TouchPhase.Ended, 800, 960));
 
         Flick flick = (Flick)VoInput.GetFlicks().Get(0);
         Assert.True(flick.onRelease);
+        Assert.Equal(3, flick.touchID);
         Assert.Equal(new Vector2(1, 0), flick.dir);
         Assert.Equal(4000f, flick.vector.x, 1);
         Assert.Equal(0, VoInput.GetTaps().Count());
