@@ -115,10 +115,10 @@ public sealed class VoInput : VoSingleton<VoInput>
         // Pretend like there is a touch with a negative touchID.
         public void FakeNewTouch()
         {
-           VoSingleton<VoInput>.I.numFakeTouches++;
+           VoInput.I.numFakeTouches++;
            // Negative IDs set fake touches apart. Update skips them when looking for lost fingers,
            // and End gives the count back.
-           touchID = -VoSingleton<VoInput>.I.numFakeTouches;
+           touchID = -VoInput.I.numFakeTouches;
            mouseControlled = true;
            mouseKeepAround = false;
 
@@ -190,7 +190,7 @@ public sealed class VoInput : VoSingleton<VoInput>
             // Every tick we get a new touch input slide.
             lifetime += Time.deltaTime;
             // Results stay active only until Clear at the start of the next Update.
-            Slide slide = VoInput.AddTouch(VoSingleton<VoInput>.I.slides) as Slide;
+            Slide slide = VoInput.AddTouch(VoInput.I.slides) as Slide;
             slide.touchID = touchID;
             slide.curPos = curPos;
             slide.prevPos = prevPos;
@@ -211,7 +211,7 @@ public sealed class VoInput : VoSingleton<VoInput>
 
                 if (holdTime > HOLD_TIME)
                 {
-                    Hold hold = VoInput.AddTouch(VoSingleton<VoInput>.I.holds) as Hold;
+                    Hold hold = VoInput.AddTouch(VoInput.I.holds) as Hold;
                     hold.touchID = touchID;
                     hold.pos = curPos;
                     hold.lifetime = holdTime;
@@ -299,7 +299,7 @@ public sealed class VoInput : VoSingleton<VoInput>
             {
                 if (touchID < 0)
                 {
-                    VoSingleton<VoInput>.I.numFakeTouches--;
+                    VoInput.I.numFakeTouches--;
                 }
                 active = false;
 			    touchID = 0;
@@ -311,7 +311,7 @@ public sealed class VoInput : VoSingleton<VoInput>
             if ((canFlick || released) && dir.sqrMagnitude > 0.0f && DoesPassFlickThreshold())
             {
                 Vector2 realDiff = saveCurPos - startPos;
-			    Flick flick = VoInput.AddTouch(VoSingleton<VoInput>.I.flicks) as Flick;
+			    Flick flick = VoInput.AddTouch(VoInput.I.flicks) as Flick;
 		        // Pixels per second over the current segment. Max keeps a zero lifetime from
 		        // dividing by zero.
 		        flick.vector = realDiff / Mathf.Max(lifetime, Time.deltaTime);
@@ -337,7 +337,7 @@ public sealed class VoInput : VoSingleton<VoInput>
                 float diffBeforeStart = (saveCurPos - lastTapPos).magnitude / maxDim;
 				if (diffStart < TAP_DIST)
 				{
-					Tap tap = VoInput.AddTouch(VoSingleton<VoInput>.I.taps) as Tap;
+					Tap tap = VoInput.AddTouch(VoInput.I.taps) as Tap;
 					tap.touchID = releasedID;
 					tap.pos = saveCurPos;
 					if (elapsed < DOUBLE_TAP_TIME && diffBeforeStart < DOUBLE_TAP_DIST)
@@ -403,17 +403,17 @@ public sealed class VoInput : VoSingleton<VoInput>
     public static float lastTapTime = 0;
     public static Vector2 lastTapPos = new Vector2();
 
-    public static bool IsMobile() { return VoSingleton<VoInput>.I.isMobile; }
+    public static bool IsMobile() { return VoInput.I.isMobile; }
 
 
 
 
 
 
-    public static TouchArray GetFlicks() { flicksArray.SetInputs(VoSingleton<VoInput>.I.flicks); return flicksArray; }
-	public static TouchArray GetSlides() { slidesArray.SetInputs(VoSingleton<VoInput>.I.slides); return slidesArray; }
-	public static TouchArray GetHolds() { holdsArray.SetInputs(VoSingleton<VoInput>.I.holds); return holdsArray; }
-	public static TouchArray GetTaps() { tapsArray.SetInputs(VoSingleton<VoInput>.I.taps); return tapsArray; }
+    public static TouchArray GetFlicks() { flicksArray.SetInputs(VoInput.I.flicks); return flicksArray; }
+	public static TouchArray GetSlides() { slidesArray.SetInputs(VoInput.I.slides); return slidesArray; }
+	public static TouchArray GetHolds() { holdsArray.SetInputs(VoInput.I.holds); return holdsArray; }
+	public static TouchArray GetTaps() { tapsArray.SetInputs(VoInput.I.taps); return tapsArray; }
 
 
 
@@ -702,9 +702,9 @@ public sealed class VoInput : VoSingleton<VoInput>
         input.consumed = true;
         for (int i = 0; i < MAX_TOUCHES; i++)
         {
-            if (VoSingleton<VoInput>.I.gestures[i].touchID == input.touchID)
+            if (VoInput.I.gestures[i].touchID == input.touchID)
             {
-                VoSingleton<VoInput>.I.gestures[i].consumed = true;
+                VoInput.I.gestures[i].consumed = true;
             }
         }
  	}
