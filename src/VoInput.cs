@@ -368,9 +368,8 @@ public sealed class VoInput : VoSingleton<VoInput>
 			Vector2 diff = (saveCurPos - startPos) / maxDim;
             float distFromStart = diff.magnitude;
             float speed = distFromStart / lifetime;
-            float holdDist = HOLD_DIST;
             float v = 1.739f * distFromStart + 0.13f;
-            return distFromStart >= holdDist && speed >= v;
+            return distFromStart >= HOLD_DIST && speed >= v;
         }
     }
 
