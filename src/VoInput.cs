@@ -177,7 +177,7 @@ public sealed class VoInput : VoSingleton<VoInput>
 
             float maxDim = Mathf.Max(Screen.width, Screen.height);
             Vector2 posDiff = curPos - prevPos;
-            Vector2 circleToCurDir = rootPos - curPos;
+            Vector2 curToRootDir = rootPos - curPos;
             // Reset on a reversal overwrites these, so they are restored afterwards.
             Vector2 saveRootPos = rootPos;
             bool saveHasHeld = hasHeld;
@@ -265,14 +265,14 @@ public sealed class VoInput : VoSingleton<VoInput>
 			}
 
             // Horizontal.
-            if (Mathf.Sign(posDiff[0]) == Mathf.Sign(circleToCurDir[0]) && Mathf.Abs(posDiff[0]) > 0.0f)
+            if (Mathf.Sign(posDiff[0]) == Mathf.Sign(curToRootDir[0]) && Mathf.Abs(posDiff[0]) > 0.0f)
             {
                 // rootPos follows only along an axis where the finger moves back toward it. At 60
                 // fps the factor is 0.1. Lerp clamps t, so a frame longer than 1/6 s snaps.
                 rootPos[0] = Mathf.Lerp(rootPos[0], curPos[0], 6.0f * Time.deltaTime);
             }
             // Vertical.
-            if (Mathf.Sign(posDiff[1]) == Mathf.Sign(circleToCurDir[1]) && Mathf.Abs(posDiff[1]) > 0.0f)
+            if (Mathf.Sign(posDiff[1]) == Mathf.Sign(curToRootDir[1]) && Mathf.Abs(posDiff[1]) > 0.0f)
             {
                 rootPos[1] = Mathf.Lerp(rootPos[1], curPos[1], 6.0f * Time.deltaTime);
             }
@@ -368,8 +368,8 @@ public sealed class VoInput : VoSingleton<VoInput>
 			Vector2 diff = (saveCurPos - startPos) / maxDim;
             float distFromStart = diff.magnitude;
             float speed = distFromStart / lifetime;
-            float v = 1.739f * distFromStart + 0.13f;
-            return distFromStart >= HOLD_DIST && speed >= v;
+            float minSpeed = 1.739f * distFromStart + 0.13f;
+            return distFromStart >= HOLD_DIST && speed >= minSpeed;
         }
     }
 
@@ -711,13 +711,13 @@ public sealed class VoInput : VoSingleton<VoInput>
     public static void ConsumeAll()
     {
         // Get this list
-        TouchArray taps = GetSlides();
+        TouchArray slides = GetSlides();
         // The count is read once because this Consume does not update the array's size.
-        for (int i = taps.Count(); i > 0; i--)
+        for (int i = slides.Count(); i > 0; i--)
         {
             // Consumed slides are skipped, so the first one is always the next.
-            Slide tap = taps.Get(0) as Slide;
-            Consume(tap);
+            Slide slide = slides.Get(0) as Slide;
+            Consume(slide);
         }
     }
 }
